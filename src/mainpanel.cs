@@ -619,6 +619,8 @@ public class mainpanel : MonoBehaviour {
 		
 		Bu_shengcun = GameObject.Find("Bu_Shengcun");
 		
+		Bu_renwu = GameObject.Find("Bu_renwu");
+		
 		Bu_defen  = GameObject.Find("Bu_Defen");
 		
 		Bu_skillban = GameObject.Find("Bu_SkillBan");
@@ -691,10 +693,17 @@ public class mainpanel : MonoBehaviour {
 
 		lvup = InfoPanel.GetComponent<NewLvUpSc>();
 
+		helpObj = GameObject.Find("Help");
+
+		help = helpObj.GetComponent<HelpMainSc>();
+
 		
 		//主面板按键
 		UIEventListener.Get(Bu_playswich).onClick = CancelCustom;
 		UIEventListener.Get(Bu_GameBegin).onClick = StartGame;
+		UIEventListener.Get(Bu_play_image).onClick = pressSwich;
+		UIEventListener.Get(Bu_renwu).onClick = EnterCustom;
+		UIEventListener.Get(Bu_heartAdd).onClick = pressHeartAdd;
 		
 		//升级按键
 		UIEventListener.Get(Bu_lvup_Info).onClick = PressPlayInfo;
@@ -811,6 +820,12 @@ public class mainpanel : MonoBehaviour {
 			
 			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			
+			MainInfro.Heart_Number ++;
+			
+			PlayerPrefs.SetInt(MainValue.PREHEART,MainInfro.Heart_Number);
+			
+			flashGold();
+			
 		}else {
 			
 			Debug.Log("not enough crystal");
@@ -820,7 +835,24 @@ public class mainpanel : MonoBehaviour {
 	
 	void BuyHeart2(GameObject Obj){
 		
-
+		if (MainInfro.CryNumber >= 60) {
+			
+			MainInfro.CryNumber -= 60;
+			
+			CreatLabelAnimo("-"+60+"","cry_new",0.3f,1f,new Vector3(Bu_cryAdd.transform.position.x,Bu_cryAdd.transform.position.y-150,0));
+			
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
+			
+			MainInfro.is_Heart_infinite = 1;
+			
+			PlayerPrefs.SetInt(MainValue.HEARTINFINITE,1);
+			
+			flashGold();
+			
+		}else {
+			
+			Debug.Log("not enough crystal");
+		}
 	}
 	
 	public bool BuyCry(int Num){

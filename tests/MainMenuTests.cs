@@ -28,4 +28,79 @@ public class MainMenuTests : Launch {
 		Assert.Contains("Billing init Success", log.ToString());
 		Assert.True(Advertisement.IsReady());
 	}
+
+	[Fact]
+	public void TaskModeOpensTheShopThenTheLevelPage(){
+		Start();
+		Scene.Click("Bu_renwu");
+		Assert.Equal(MainValue.MODE_RENWU, MainInfro.GameModel);
+		Assert.Equal("ShopObject", Scene.Screen());
+		Scene.Click("Bu_Game_Begin");
+		Assert.Equal("Custommenu", Scene.Screen());
+		Scene.Click("Bu_playswich");
+		Assert.Equal("ShopObject", Scene.Screen());
+	}
+
+	[Fact]
+	public void HeartsAreBoughtWithCrystalsOrInTheHeartDialog(){
+		Start((MainValue.PRECRY, 80));
+		Scene.Click("Bu_cry_1");
+		Assert.Equal("70", Scene.Text("Cry_Number"));
+		Assert.Equal(4, PlayerPrefs.GetInt(MainValue.PREHEART, 0));
+		Scene.Click("Bu_Heart");
+		Assert.Equal("mainMenu heartadd(Clone)", Scene.Screen());
+		Scene.Click("Bu_Heart_Close");
+		Assert.Equal("mainMenu", Scene.Screen());
+		Scene.Click("Bu_Heart");
+		Scene.Click("Bu_Heart_Buy");
+		Assert.Equal("mainMenu", Scene.Screen());
+		Assert.Equal(5, PlayerPrefs.GetInt(MainValue.PREHEART, 0));
+		Scene.Click("Bu_cry_6");
+		Assert.Equal("0", Scene.Text("Cry_Number"));
+		Assert.Equal(1, PlayerPrefs.GetInt(MainValue.HEARTINFINITE, 0));
+		Scene.Click("Bu_Heart");
+		Assert.Equal("mainMenu", Scene.Screen());
+	}
+
+	[Fact]
+	public void SurvivalUnlockedForCrystalsLoadsWithAHeart(){
+		Start((MainValue.PRECRY, 25));
+		Scene.Click("Bu_Shengcun");
+		Assert.Equal(5, PlayerPrefs.GetInt(MainValue.PRECRY, 0));
+		Assert.Equal(1, PlayerPrefs.GetInt(MainValue.SHENGCUNLOCK, 0));
+		Assert.Equal(MainValue.MODE_SHENGCUN, MainInfro.GameModel);
+		Assert.Equal("Preload(Clone)", Scene.Screen());
+		Assert.Null(GameObject.Find("MainPanel"));
+		Assert.Null(GameObject.Find("Help"));
+	}
+
+	[Fact]
+	public void SurvivalWithoutAHeartOpensTheHeartDialog(){
+		Start((MainValue.UNLOCKNUM, 40), (MainValue.PREHEART, 0));
+		Scene.Click("Bu_Shengcun");
+		Assert.Equal("mainMenu heartadd(Clone)", Scene.Screen());
+	}
+
+	[Fact]
+	public void HeroSwitchPlacesTheHeroScreen(){
+		Start();
+		Scene.Click("Bu_player");
+		Assert.Equal("playswich(Clone)", Scene.Screen());
+		Assert.Null(GameObject.Find("MainPanel"));
+	}
+
+	[Fact]
+	public void TutorialHintFollowsThePanels(){
+		Start();
+		Assert.Equal("Tap Task to play your first level", Scene.Text("Help"));
+		Scene.Click("Bu_renwu");
+		Assert.Equal("Buy items here before the fight", Scene.Text("Help"));
+		Scene.Click("Bu_Game_Begin");
+		Assert.Null(GameObject.Find("Help"));
+		Relaunch();
+		MainInfro.is_New_Player = 1;
+		MainInfro.isFailed = true;
+		Open();
+		Assert.Equal("Lost? Level up your hero and try again", Scene.Text("Help"));
+	}
 }
