@@ -397,7 +397,7 @@ public class mainpanel : MonoBehaviour {
 
 	void itemAdd(GameObject obj){
 
-		if (obj == Bu_defen && BuyCry(MainInfro.defen_pay)) {
+		if (obj == Bu_defen && MainInfro.defen_number < 99 && BuyCry(MainInfro.defen_pay)) {
 			
 			if(MainInfro.defen_number < 99){
 				
@@ -430,7 +430,7 @@ public class mainpanel : MonoBehaviour {
 				PlayerPrefs.SetInt(MainValue.PREDARGON,MainInfro.dargon_number);
 			}
 			
-		}else if(obj == Bu_hpadd && BuyCry(MainInfro.hpadd_pay)){
+		}else if(obj == Bu_hpadd && MainInfro.hpadd_number < 99 && BuyCry(MainInfro.hpadd_pay)){
 			
 			
 			if (MainInfro.hpadd_number < 99) {
@@ -466,6 +466,8 @@ public class mainpanel : MonoBehaviour {
 			CreatLabelAnimo("+"+MainInfro.GoldAdd+"","金币",0.3f,1f,new Vector3(Bu_goldAdd.transform.position.x,Bu_goldAdd.transform.position.y-150,0));
 			MainInfro.GoldNumber += MainInfro.GoldAdd;
 			
+			PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			
 			flashGold();
 		}else {
@@ -1081,6 +1083,8 @@ public class mainpanel : MonoBehaviour {
 					
 					PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			}
+			
+			flashGold();
 			
 		} else {
 			

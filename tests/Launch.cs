@@ -14,12 +14,16 @@ public class Launch {
 
 	protected StringWriter log = new StringWriter();
 
-	//A new launch: every static of the game and its stand-ins back as at start, over these saved values
-	//(today's daily gift already taken, unless a test saves otherwise).
+	//A new launch over these saved values (today's daily gift already taken, unless a test saves otherwise).
 	protected static void Relaunch(params (string key, int value)[] saved){
 		File.Delete("PlayerPrefs.txt");
 		PlayerPrefs.SetInt("OldDay", DateTime.Now.DayOfYear);
 		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+		Restart();
+	}
+
+	//A new launch over what is saved: every static of the game and its stand-ins back as at start.
+	protected static void Restart(){
 		foreach (Type type in typeof(mainpanel).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).Append(typeof(SA_Singleton<UM_InAppPurchaseManager>))) {
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly)) field.SetValue(null, null);
 			if (type.TypeInitializer == null) continue;

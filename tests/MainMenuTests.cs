@@ -103,4 +103,165 @@ public class MainMenuTests : Launch {
 		Open();
 		Assert.Equal("Lost? Level up your hero and try again", Scene.Text("Help"));
 	}
+
+	[Fact]
+	public void DailyGiftIsGivenOnceADay(){
+		Start(("OldDay", 0));
+		Assert.Equal("DayAdd", Scene.Screen());
+		PlayerLoop.Frame(KeyCode.Escape);
+		Assert.Equal("DayAdd", Scene.Screen());
+		Scene.Click("Bu_DayAdd");
+		Assert.Equal("mainMenu", Scene.Screen());
+		Assert.Equal("1200", Scene.Text("Gold_Number"));
+		Assert.Equal(1200, PlayerPrefs.GetInt(MainValue.PREGOLD, 0));
+		Restart();
+		Open();
+		Assert.Equal("mainMenu", Scene.Screen());
+		Assert.Equal("1200", Scene.Text("Gold_Number"));
+	}
+
+	[Fact]
+	public void ResultScreenShowsTheGameJustPlayed(){
+		Relaunch(("OldDay", 0));
+		MainInfro.is_GameOver = true;
+		MainInfro.isFailed = true;
+		Open();
+		Assert.Equal("SucessObject", Scene.Screen());
+		Assert.Equal("FAILED", Scene.Text("La_Sucess"));
+		Assert.False(MainInfro.is_GameOver);
+		Scene.Click("Sucess_Button_back");
+		Assert.Equal("Custommenu", Scene.Screen());
+		Assert.Equal("", Scene.Text("La_Sucess"));
+		Relaunch();
+		MainInfro.is_GameOver = true;
+		Open();
+		Assert.Equal("SUCCESS", Scene.Text("La_Sucess"));
+		Scene.Click("Sucess_Button");
+		Assert.Equal("InfoPanel", Scene.Screen());
+	}
+
+	[Fact]
+	public void HeroPanelOpensForAnOwnedHeroAndSellsALockedOne(){
+		Relaunch(("magic", 3), (MainValue.PRECRY, 90));
+		MainInfro.whatPlayer = "magic";
+		Open();
+		Scene.Click("Bu_lvup_info");
+		Assert.Equal("InfoPanel", Scene.Screen());
+		Assert.Equal("Mage Lv.3", Scene.Text("Play_name") + " " + Scene.Text("Play_lv"));
+		Relaunch((MainValue.PRECRY, 90));
+		MainInfro.whatPlayer = "acher";
+		Open();
+		Scene.Click("Bu_lvup_info");
+		Assert.Equal("mainMenu", Scene.Screen());
+		Assert.Equal("10", Scene.Text("Cry_Number"));
+		Assert.Equal(1, PlayerPrefs.GetInt("acher", 0));
+	}
+
+	[Fact]
+	public void LockedHeroIsBoughtOnlyWithEnoughCrystals(){
+		Relaunch((MainValue.PRECRY, 99));
+		MainInfro.whatPlayer = "magic";
+		Open();
+		Scene.Click("Bu_Buyplay");
+		Assert.Contains("not enough crystal", log.ToString());
+		Assert.Equal("99", Scene.Text("Cry_Number"));
+		Assert.Equal(0, MainInfro.LV_MAGIC);
+		Relaunch((MainValue.PRECRY, 100));
+		MainInfro.whatPlayer = "magic";
+		Open();
+		Scene.Click("Bu_renwu");
+		Scene.Click("Bu_Game_Begin");
+		Assert.Equal("ShopObject", Scene.Screen());
+		Assert.Equal("0", Scene.Text("Cry_Number"));
+		Assert.Equal(1, PlayerPrefs.GetInt("magic", 0));
+		Assert.Null(GameObject.Find("Bu_Buyplay"));
+	}
+
+	[Fact]
+	public void ShopItemsCostCrystalsOrGoldAndAreSaved(){
+		Start((MainValue.PREGOLD, 800), (MainValue.PRECRY, 10));
+		foreach (string item in new[] { "Bu_Defen", "Bu_hpadd", "Bu_SkillBan", "Bu_Dragon" }) Scene.Click(item);
+		Assert.Equal("1 1 1 1", string.Join(" ", Scene.Text("Defen_Number"), Scene.Text("Hpadd_Number"), Scene.Text("Skillban_Number"), Scene.Text("Dargon_Number")));
+		Assert.Equal("0 0", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
+		foreach (string key in new[] { MainValue.PREDEFEN, MainValue.PREHPADD, MainValue.PRESKILLBAN, MainValue.PREDARGON }) Assert.Equal(1, PlayerPrefs.GetInt(key, 0));
+		Assert.Equal(0, PlayerPrefs.GetInt(MainValue.PREGOLD, -1) + PlayerPrefs.GetInt(MainValue.PRECRY, -1));
+	}
+
+	[Fact]
+	public void GoldExchangeTradesCrystalsForGoldAndIsSaved(){
+		Start((MainValue.PRECRY, 10));
+		Scene.Click("Bu_Gold");
+		Assert.Equal("2000 0", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
+		Assert.Equal(2000, PlayerPrefs.GetInt(MainValue.PREGOLD, 0));
+		Assert.Equal(0, PlayerPrefs.GetInt(MainValue.PRECRY, -1));
+	}
+
+	[Fact]
+	public void GoldBuysCrystalsOnlyWhenThereIsEnough(){
+		Start((MainValue.PREGOLD, 1500));
+		Scene.Click("Bu_cry_1000");
+		Assert.Equal("500 25", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
+		Assert.Equal(25, PlayerPrefs.GetInt(MainValue.PRECRY, 0));
+		Scene.Click("Bu_cry_1000");
+		Assert.Contains("not enough gold", log.ToString());
+		Assert.Equal("500 25", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
+	}
+
+	[Fact]
+	public void WatchedVideoGivesFreeGold(){
+		Start();
+		Scene.Click("Bu_video");
+		Assert.Equal("1200", Scene.Text("Gold_Number"));
+		Assert.Equal(1200, PlayerPrefs.GetInt(MainValue.PREGOLD, 0));
+	}
+
+	[Fact]
+	public void SurvivalTimerCountsDownEachSecond(){
+		Relaunch();
+		MainInfro.Shengcun_SaveTime = (int)(DateTime.Now.Ticks/10000000) + 8141;
+		Open();
+		string first = Scene.Text("La_Shengcun_Time");
+		Assert.Matches("^2:15:(40|39)$", first);
+		PlayerLoop.Run(1);
+		Assert.Equal(int.Parse(first.Substring(5)) - 1, int.Parse(Scene.Text("La_Shengcun_Time").Substring(5)));
+	}
+
+	[Fact]
+	public void BackGoesUpAPanelAndTheExitDialogQuits(){
+		Start();
+		Scene.Click("Bu_lvup_info");
+		PlayerLoop.Frame(KeyCode.Escape);
+		Assert.Equal("mainMenu", Scene.Screen());
+		Scene.Click("Bu_renwu");
+		Scene.Click("Bu_Back_Menu");
+		Assert.Equal("mainMenu", Scene.Screen());
+		Scene.Click("Bu_renwu");
+		Scene.Click("Bu_Game_Begin");
+		PlayerLoop.Frame(KeyCode.Escape);
+		Assert.Equal("mainMenu", Scene.Screen());
+		PlayerLoop.Frame(KeyCode.Escape);
+		Assert.Equal("mainMenu ExitGame_Ui", Scene.Screen());
+		PlayerLoop.Frame(KeyCode.Escape);
+		Assert.Equal("mainMenu", Scene.Screen());
+		PlayerLoop.Frame(KeyCode.Escape);
+		Scene.Click("Bu_BackGame");
+		Assert.Equal("mainMenu", Scene.Screen());
+		PlayerLoop.Frame(KeyCode.Escape);
+		Scene.Click("Bu_EeitGame");
+		Assert.True(Application.quitted);
+	}
+
+	[Fact]
+	public void FloatingLabelRisesAndGoesAway(){
+		Start();
+		Scene.Click("Bu_video");
+		GameObject floating = GameObject.Find("AnimoLabel(Clone)");
+		Assert.Equal("+200", floating.GetComponent<UILabel>().text);
+		Assert.Equal("金币", floating.GetComponentInChildren<UISprite>().spriteName);
+		float y = floating.transform.localPosition.y;
+		PlayerLoop.Run(0.5f);
+		Assert.True(floating.transform.localPosition.y > y);
+		PlayerLoop.Run(1);
+		Assert.Null(GameObject.Find("AnimoLabel(Clone)"));
+	}
 }
