@@ -21,8 +21,8 @@ public static class Scene {
 	public static mainpanel Build(){
 		GameObject BigMap = Add(null, "BigMap");
 		GameObject root = Add(Add(BigMap, "Anchor"), "MainPanel", "Gold_Number# Cry_Number# Bu_Gold Bu_Crly Bu_Back_Menu Midmenu");
-		Add(root, "mainMenu", "Bu_player* Sp_Rank* Bu_lvup_info Bu_renwu La_renwu# Bu_Shengcun La_Shengcun_Time# Bu_Heart Bu_video");
-		Add(root, "InfoPanel", "Play_name# Play_lv# Info_Skill_Image* Bu_Buyplay").AddComponent<NewLvUpSc>();
+		Add(root, "mainMenu", "Bu_player* Sp_Rank* Bu_lvup_info Bu_Buyplay Bu_renwu La_renwu# Bu_Shengcun La_Shengcun_Time# Bu_Heart Bu_video");
+		Add(root, "InfoPanel", "Play_name# Play_lv# Info_Skill_Image*").AddComponent<NewLvUpSc>();
 		Add(root, "ShopObject", "Bu_Defen Defen_Number# Bu_SkillBan Skillban_Number# Bu_Dragon Dargon_Number# Bu_hpadd Hpadd_Number# Bu_Game_Begin Bu_cry_1 Bu_cry_2 Bu_cry_4 Bu_cry_6 Bu_cry_1000");
 		Add(root, "Custommenu", "Bu_playswich");
 		Add(root, "SucessObject", "La_Sucess# Sucess_Button_back Sucess_Button").AddComponent<SucessMenu>();
@@ -62,8 +62,8 @@ public static class Scene {
 
 	public static void Click(string name){
 		GameObject button = GameObject.Find(name);
-		if (button == null) {
-			Console.WriteLine("no " + name + " here");
+		if (button == null || !OnScreen(button.transform)) {
+			Console.WriteLine("no " + name + " on screen");
 			return;
 		}
 		button.SendMessage("OnClick");

@@ -44,9 +44,11 @@ public class MainMenuTests : Launch {
 	[Fact]
 	public void HeartsAreBoughtWithCrystalsOrInTheHeartDialog(){
 		Start((MainValue.PRECRY, 80));
+		Scene.Click("Bu_renwu");
 		Scene.Click("Bu_cry_1");
 		Assert.Equal("70", Scene.Text("Cry_Number"));
 		Assert.Equal(4, PlayerPrefs.GetInt(MainValue.PREHEART, 0));
+		PlayerLoop.Frame(KeyCode.Escape);
 		Scene.Click("Bu_Heart");
 		Assert.Equal("mainMenu heartadd(Clone)", Scene.Screen());
 		Scene.Click("Bu_Heart_Close");
@@ -55,9 +57,11 @@ public class MainMenuTests : Launch {
 		Scene.Click("Bu_Heart_Buy");
 		Assert.Equal("mainMenu", Scene.Screen());
 		Assert.Equal(5, PlayerPrefs.GetInt(MainValue.PREHEART, 0));
+		Scene.Click("Bu_renwu");
 		Scene.Click("Bu_cry_6");
 		Assert.Equal("0", Scene.Text("Cry_Number"));
 		Assert.Equal(1, PlayerPrefs.GetInt(MainValue.HEARTINFINITE, 0));
+		PlayerLoop.Frame(KeyCode.Escape);
 		Scene.Click("Bu_Heart");
 		Assert.Equal("mainMenu", Scene.Screen());
 	}
@@ -180,6 +184,7 @@ public class MainMenuTests : Launch {
 	[Fact]
 	public void ShopItemsCostCrystalsOrGoldAndAreSaved(){
 		Start((MainValue.PREGOLD, 800), (MainValue.PRECRY, 10));
+		Scene.Click("Bu_renwu");
 		foreach (string item in new[] { "Bu_Defen", "Bu_hpadd", "Bu_SkillBan", "Bu_Dragon" }) Scene.Click(item);
 		Assert.Equal("1 1 1 1", string.Join(" ", Scene.Text("Defen_Number"), Scene.Text("Hpadd_Number"), Scene.Text("Skillban_Number"), Scene.Text("Dargon_Number")));
 		Assert.Equal("0 0", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
@@ -199,6 +204,7 @@ public class MainMenuTests : Launch {
 	[Fact]
 	public void GoldBuysCrystalsOnlyWhenThereIsEnough(){
 		Start((MainValue.PREGOLD, 1500));
+		Scene.Click("Bu_renwu");
 		Scene.Click("Bu_cry_1000");
 		Assert.Equal("500 25", Scene.Text("Gold_Number") + " " + Scene.Text("Cry_Number"));
 		Assert.Equal(25, PlayerPrefs.GetInt(MainValue.PRECRY, 0));
