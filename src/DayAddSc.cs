@@ -19,7 +19,7 @@ public class DayAddSc : MonoBehaviour {
 
 		PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 
-		PlayerPrefs.SetInt("OldDay",System.DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("OldDay",(int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay));
 
 		main.flashGold();
 

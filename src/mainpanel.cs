@@ -136,7 +136,7 @@ public class mainpanel : MonoBehaviour {
 
 	private void IsAddSee(){
 	
-		nowDay = System.DateTime.Now.DayOfYear;
+		nowDay = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay);
 
 		oldDay = PlayerPrefs.GetInt (oldStr,0);
 

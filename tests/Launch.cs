@@ -17,7 +17,7 @@ public class Launch {
 	//A new launch over these saved values (today's daily gift already taken, unless a test saves otherwise).
 	protected static void Relaunch(params (string key, int value)[] saved){
 		File.Delete("PlayerPrefs.txt");
-		PlayerPrefs.SetInt("OldDay", DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("OldDay", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
 		Restart();
 	}

@@ -122,6 +122,9 @@ public class MainMenuTests : Launch {
 		Open();
 		Assert.Equal("mainMenu", Scene.Screen());
 		Assert.Equal("1200", Scene.Text("Gold_Number"));
+		//last taken on the last day of the year before
+		Start(("OldDay", (int)(new DateTime(DateTime.Now.Year - 1, 12, 31).Ticks / TimeSpan.TicksPerDay)));
+		Assert.Equal("DayAdd", Scene.Screen());
 	}
 
 	[Fact]
