@@ -64,7 +64,7 @@ public class MainInfro {
 	public static int GoldFree = 200;//看视频和每日礼包的金币
 
 	//生存模式可以开始的时间（秒），和initState的算法一样
-	public static int Shengcun_SaveTime = (int)(System.DateTime.Now.Ticks/10000000);
+	public static int Shengcun_SaveTime = (int)(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond);
 
 	public static bool is_ShengCun_Cry = false;
 }

@@ -362,7 +362,7 @@ public class mainpanel : MonoBehaviour {
 		La_renwu.text = MainInfro.Start_Number+"/120";
 
 		//开始生存模式的时间
-		startTime = (MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks/10000000));
+		startTime = (MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond));
 		
 		if (startTime <= 0) {
 			MainInfro.is_ShengCun_Cry = true;

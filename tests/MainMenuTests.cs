@@ -227,7 +227,7 @@ public class MainMenuTests : Launch {
 	[Fact]
 	public void SurvivalTimerCountsDownEachSecond(){
 		Relaunch();
-		MainInfro.Shengcun_SaveTime = (int)(DateTime.Now.Ticks/10000000) + 8141;
+		MainInfro.Shengcun_SaveTime = (int)(DateTime.Now.Ticks/TimeSpan.TicksPerSecond) + 8141;
 		Open();
 		string first = Scene.Text("La_Shengcun_Time");
 		Assert.Matches("^2:15:(40|39)$", first);

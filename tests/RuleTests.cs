@@ -56,7 +56,7 @@ public class RuleTests : Launch {
 	[InlineData(0, "0:00:00")]
 	public void SurvivalTimerEndsReadyOnlyWhenUnlocked(int unlocked, string end){
 		Relaunch((MainValue.SHENGCUNLOCK, unlocked));
-		MainInfro.Shengcun_SaveTime = (int)(DateTime.Now.Ticks/10000000) + 2;
+		MainInfro.Shengcun_SaveTime = (int)(DateTime.Now.Ticks/TimeSpan.TicksPerSecond) + 2;
 		Open();
 		Assert.Matches("^0:00:0[01]$", Scene.Text("La_Shengcun_Time"));
 		PlayerLoop.Run(3);
