@@ -234,7 +234,7 @@ public class mainpanel : MonoBehaviour {
 			ShopObject.transform.localPosition = new Vector3(-240,0,0);
 			Custom.transform.localPosition = new Vector3(0,3000,0);
 			Bu_Back_Menu.transform.localPosition = new Vector3(462,242,0);
-			SucessObject.transform.localPosition = new Vector3(-3000,0,0);;
+			SucessObject.transform.localPosition = new Vector3(-3000,0,0);
 			ExitGame_Ui.transform.localPosition = new Vector3(-3000,0,0);
 			
 			if(MainInfro.is_New_Player == 0 && help != null){
