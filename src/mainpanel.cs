@@ -723,7 +723,7 @@ public class mainpanel : MonoBehaviour {
 		UIEventListener.Get(Bu_Back_Menu).onClick = BackState;
 
 		UIEventListener.Get(Sucess_back).onClick = BackState;
-		UIEventListener.Get(Sucess_lvup).onClick = Press_Sucess_Back;
+		UIEventListener.Get(Sucess_lvup).onClick = Press_Sucess_Lvup;
 		
 		//置物点
 		UIEventListener.Get(Bu_cry_2).onClick = PayCry2;
@@ -749,7 +749,7 @@ public class mainpanel : MonoBehaviour {
 		PanelState(0);
 	}
 
-	void Press_Sucess_Back(GameObject Obj){
+	void Press_Sucess_Lvup(GameObject Obj){
 
 		PanelState(1);
 	}
