@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-//One test a job of the main menu, through the example's scene and clicks as the host sends them.
+//What the main menu does, one test each, through the example's scene and clicks as the host sends them.
 public class MainMenuTests : Launch {
 
 	[Fact]

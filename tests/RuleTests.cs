@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-//The rules and branches that the jobs rest on.
+//The rules and branches that the main menu rests on.
 public class RuleTests : Launch {
 
 	[Fact]
